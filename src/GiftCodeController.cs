@@ -15,7 +15,7 @@ public class GiftCodeController : MonoBehaviour
 	#region Variables
 	
 	public static bool IS_DEBUG = true;
-	private static string checkGiftCodeURL = "http://card.giftservice.example/default/checkcode/index/product_id/{0}/code/{1}/kenh/{2}";
+	public static string checkGiftCodeURL = "http://card.giftservice.example/default/checkcode/index/product_id/{0}/code/{1}/kenh/{2}";
 	
 	private static int productID;
 	private static int channelID;

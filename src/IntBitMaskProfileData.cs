@@ -45,7 +45,7 @@ public class IntBitMaskProfileData: BaseProfileData
 	// turn on the bit at the bit index
 	public void turnOn(int bit)
 	{
-		if (bit >= 0 && bit <= 32)
+		if (bit >= 0 && bit < 32)
 		{
 			saveValue(data | (1 << bit));
 		}
@@ -54,7 +54,7 @@ public class IntBitMaskProfileData: BaseProfileData
 	// turn off the bit at the bit index
 	public void turnOff(int bit)
 	{
-		if (bit >= 0 && bit <= 32)
+		if (bit >= 0 && bit < 32)
 		{
 			saveValue(data & ~(1 << bit));
 		}		
@@ -63,7 +63,7 @@ public class IntBitMaskProfileData: BaseProfileData
 	// check if the bit bit is on
 	public bool isOn(int bit)
 	{
-		if (bit >= 0 && bit <= 32)
+		if (bit >= 0 && bit < 32)
 		{
 			return ((data & (1 << bit)) != 0);
 		}

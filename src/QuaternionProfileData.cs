@@ -60,10 +60,9 @@ public class QuaternionProfileData : BaseProfileData
 
     private Quaternion getQuaternion(string tag, Quaternion defaultValue)
     {
-        string q = DataEncryption.decrypt(PlayerPrefs.GetString(tag));
-
         try
         {
+            string q = DataEncryption.decrypt(PlayerPrefs.GetString(tag));
             int start = 0;
             int end = q.IndexOf(',');
             float i = float.Parse(q.Substring(start, end - start), CultureInfo.InvariantCulture);
