@@ -21,6 +21,7 @@ public static class Host
         Scenes.Register();
         Engine.Load(scene);
         Engine.Frame();
+        while (Engine.justLoaded) Engine.Frame();
     }
 
     /// <summary>Runs one command and a frame (wait runs its seconds); gives the screen.</summary>
@@ -73,6 +74,7 @@ public static class Host
                 break;
         }
         Engine.Frame();
+        while (Engine.justLoaded) Engine.Frame();
         return (note == null ? string.Empty : note + "\n") + Screen();
     }
 

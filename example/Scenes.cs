@@ -1,5 +1,6 @@
 // The scenes, built as the Unity scenes hold them: the objects the scripts look up by name, the
-// fields the inspector sets, and the DF buttons bound to their handlers.
+// fields the inspector sets, and the DF buttons bound to their handlers. Art is a blank
+// placeholder: textures and sprites carry only a name.
 using System;
 using UnityEngine;
 
@@ -7,5 +8,170 @@ public static class Scenes
 {
     public static void Register()
     {
+        Engine.Register("Menu", Menu);
+        Engine.Register("Loading", Loading);
+        Engine.Register("ShowR", ShowR);
+        Engine.Register("Shop", Shop);
+        Engine.Register("Achievement", Achievement);
+    }
+
+    private static GameObject Obj(string name, Component parent = null)
+    {
+        GameObject go = new GameObject(name);
+        if (parent != null) go.transform.parent = parent.transform;
+        return go;
+    }
+
+    private static T Add<T>(string name, Component parent = null) where T : Component => Obj(name, parent).AddComponent<T>();
+
+    private static dfLabel Label(string name, string text, Component parent = null)
+    {
+        dfLabel label = Add<dfLabel>(name, parent);
+        label.Text = text;
+        return label;
+    }
+
+    private static dfSprite Sprite(string name, string sprite, Component parent = null, bool active = true)
+    {
+        dfSprite s = Add<dfSprite>(name, parent);
+        s.SpriteName = sprite;
+        s.gameObject.SetActive(active);
+        return s;
+    }
+
+    /// <summary>A DF button; onClick is the scene's event binding to its Click.</summary>
+    private static dfButton Button(string name, string text, Component parent = null, Action onClick = null)
+    {
+        dfButton button = Add<dfButton>(name, parent);
+        button.Text = text;
+        if (onClick != null) button.Click += (control, args) => onClick();
+        return button;
+    }
+
+    private static Texture2D Tex(string name) => new Texture2D(name);
+
+    /// <summary>The camera that plays the click sound, the banner ad, the dim overlay "nen".</summary>
+    private static void Common()
+    {
+        Add<SoundClick>("UI Camera").click = new AudioClip { name = "click" };
+        Add<AdmobControl>("Admob");
+        Sprite("nen", "nen");
+    }
+
+    private static void Menu()
+    {
+        Common();
+        Sprite("Bg_setting", "bg_setting").RelativePosition = new Vector3(-572, 109, 0);
+        Sprite("Bg_info", "bg_info").RelativePosition = new Vector3(-572, 109, 0);
+        QuitView quit = Add<QuitView>("QuitMenu");
+        quit.khungPause = Tex("khung_pause");
+        quit.banner = new[] { Tex("banner1"), Tex("banner2"), Tex("banner3"), Tex("banner4") };
+        quit.myFont = new Font();
+        quit.gameObject.SetActive(false);
+        Add<BackScrip>("Back").menu = quit.gameObject;
+        Obj("LoadInfo").AddComponent<LoadInfo>();
+        foreach (string level in new[] { "ShowR", "Shop", "Achievement", "Leaderboard", "Bonus", "gameplay", "Quit" })
+        {
+            MainMenuBtns button = Add<MainMenuBtns>(level);
+            button.gameObject.AddComponent<GUITexture>().texture = button.normalTexture = Tex("btn_" + level);
+            button.rollOverTexture = Tex("btn_" + level + "_over");
+            button.levelToLoad = level;
+            button.quitButton = level == "Quit";
+        }
+        Obj("Resize").AddComponent<Resize>();
+    }
+
+    private static void Loading()
+    {
+        Loading loading = Add<Loading>("Loading");
+        loading.gameObject.AddComponent<dfSprite>().SpriteName = "loading";
+        loading.tipObject = Sprite("TipBox", "tip_box").gameObject;
+        Label("Tip", string.Empty, loading.tipObject.transform);
+    }
+
+    private static void ShowR()
+    {
+        Common();
+        InfoMotor info = Add<InfoMotor>("InfoMotor");
+        Sprite("InfoHp", "1", info);
+        Sprite("InfoNitro", "1", info);
+        Sprite("InfoSpeed", "1", info);
+        info.btBuy1 = Button("BuyCoin", "Buy", info).gameObject;
+        info.btBuy2 = Button("BuyCash", "Buy", info).gameObject;
+        info.lbCoin = Label("PriceCoin", string.Empty, info).gameObject;
+        info.lbMoney = Label("PriceCash", string.Empty, info).gameObject;
+        info.Lock = Sprite("Lock", "lock", info).gameObject;
+        Add<dfPanel>("ItemIAB");
+        Add<Camera>("Camera2").depth = 1;
+        Add<BackScrip>("Back").show = Sprite("Showroom", "showroom").gameObject;
+    }
+
+    private static void Shop()
+    {
+        Common();
+        Add<dfPanel>("ItemIAB");
+        Label("Sovang", string.Empty);
+        Label("Sotien", string.Empty);
+        dfTabstrip tabs = Add<dfTabstrip>("Tabs");
+        ShopShowItem models = tabs.gameObject.AddComponent<ShopShowItem>();
+        GameObject Model(string name) => Sprite(name, name).gameObject;
+        models.axe = Model("axe"); models.gay = Model("gay"); models.kiem = Model("kiem"); models.bua = Model("bua");
+        models.sung1 = Model("sung1"); models.sung2 = Model("sung2"); models.sung3 = Model("sung3"); models.sung4 = Model("sung4");
+        models.set = Model("set");
+        string[] tabNames = { "TabCold", "TabHot", "TabItems" };
+        for (int i = 0; i < tabNames.Length; i++)
+        {
+            int index = i;
+            Button(tabNames[i], tabNames[i].Substring(3), tabs, () => tabs.SelectedIndex = index);
+        }
+
+        dfPanel detail = Add<dfPanel>("Detail");
+        dfPanel item = Add<dfPanel>("ItemShow", detail);
+        Label("Tenvp", string.Empty, item);
+        dfButton gold = Button("BuyGold", "Buy", item);
+        Label("GiavangShow", string.Empty, gold);
+        dfButton cash = Button("BuyCash", "Buy", item);
+        Label("GiatienShow", string.Empty, cash);
+        dfSprite equip = Sprite("Equip", "nut_equip", item);
+        dfSprite setlanh = Sprite("SetLanh", "set_lanh", detail);
+        dfSprite setnong = Sprite("SetNong", "set_nong", detail);
+        void Detail(ButtonShowShop b)
+        {
+            b.item = item.gameObject; b.nen = detail.gameObject;
+            b.muavang = gold.gameObject; b.muatien = cash.gameObject; b.equip = equip.gameObject;
+            b.setlanh = setlanh.gameObject; b.setnong = setnong.gameObject;
+        }
+        Detail(Button("Close", "Close", detail).gameObject.AddComponent<ButtonShowShop>());
+
+        string[] previews = { "BigTick", "BigAxe", "BigHerm", "BigSword", "BigGun1", "BigGun2", "BigGun3", "BigGun4" };
+        for (int i = 0; i < previews.Length; i++)
+        {
+            GameObject preview = Sprite(previews[i], previews[i], null, false).gameObject;
+            Detail(Button("Show" + (i + 1), string.Empty, null, () => preview.SetActive(true)).gameObject.AddComponent<ButtonShowShop>());
+        }
+        Obj("Back").AddComponent<BackScrip>();
+    }
+
+    private static void Achievement()
+    {
+        Common();
+        Add<dfPanel>("ItemIAB");
+        Obj("GoogleAnalytics").AddComponent<GoogleAnalytics>();
+        Label("sovang", string.Empty).gameObject.AddComponent<CoinLabelScrip>();
+        for (int type = 1; type <= 7; type++)
+        {
+            dfPanel row = Add<dfPanel>("Row" + type);
+            row.RelativePosition = new Vector3(20, 60 * type, 0);
+            row.gameObject.AddComponent<AchievementScrip>().type = type;
+            Label("Name", string.Empty, row);
+            Label("info", string.Empty, row);
+            Label("chitieu", string.Empty, row);
+            Sprite("tiendo", "bar", row);
+            Sprite("iconCoin", "coin", row);
+            dfButton get = Button("Get", string.Empty, row);
+            get.RelativePosition = new Vector3(600, 10, 0);
+            get.gameObject.AddComponent<AchiButtonGet>();
+        }
+        Obj("Back").AddComponent<BackScrip>();
     }
 }

@@ -6,13 +6,6 @@ using Xunit;
 
 public class SaveDataTests : GameTest
 {
-    /// <summary>Drops the in-memory PlayerPrefs so the next read comes from the file.</summary>
-    private static void Restart()
-    {
-        PlayerPrefs.Save();
-        Engine.Reset();
-    }
-
     [Fact]
     public void EveryKindRoundTripsThroughThePrefsFileEncrypted()
     {
@@ -26,6 +19,7 @@ public class SaveDataTests : GameTest
         new DateTimeProfileData("t").saveValue(when);
         new QuaternionProfileData("q").saveValue(turn);
         new StringProfileData("s").saveValue("rider@example.com");
+        PlayerPrefs.Save();
         Restart();
 
         Assert.Equal("rider@example.com", DataEncryption.decrypt(PlayerPrefs.GetString(DataEncryption.encrypt("s"))));
@@ -95,6 +89,7 @@ public class SaveDataTests : GameTest
         user.saveDefaultValue();
         user.emailID.saveValue("a@b.co");
         user.loginState.saveValue(true);
+        PlayerPrefs.Save();
         Restart();
 
         DailyGiftProfile giftAgain = new DailyGiftProfile();

@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -17,17 +20,26 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Environment.SetEnvironmentVariable("MOTORACE_DATA_PATH", dataPath);
+        Restart();
+    }
+
+    private static readonly List<(FieldInfo field, object value)> initial = typeof(MotoState).Assembly.GetTypes()
+        .Where(t => !t.IsGenericTypeDefinition && !t.Name.Contains('<'))
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsInitOnly && !f.IsLiteral).Select(f => (f, f.GetValue(null))).ToList();
+
+    /// <summary>A new run of the game on the same saved data: statics back to their start values.</summary>
+    protected static void Restart()
+    {
         Engine.Reset();
-        foreach (Type type in typeof(MotoState).Assembly.GetTypes())
+        foreach ((FieldInfo field, object value) in initial)
         {
-            if (type.IsGenericTypeDefinition || type.Name.Contains('<')) continue;
-            foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-            {
-                if (!f.IsInitOnly && !f.IsLiteral) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            }
-            type.TypeInitializer?.Invoke(null, null);
+            field.SetValue(null, value is Array array ? array.Clone() : value is IList list ? Activator.CreateInstance(list.GetType(), list) : value);
         }
     }
+
+    /// <summary>An object of the scene by name, active or not.</summary>
+    protected static GameObject Any(string name) => Engine.Objects.First(o => o.name == name);
 
     /// <summary>Starts the scene as the example does, runs the commands, gives the last screen.</summary>
     protected static string Play(string scene, params string[] commands)

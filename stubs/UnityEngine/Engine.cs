@@ -35,6 +35,9 @@ namespace UnityEngine
         public static int frameCount;
         public static bool quit;
 
+        /// <summary>The last frame ended by loading a level (whose Start has not run yet).</summary>
+        public static bool justLoaded;
+
         /// <summary>What OnGUI drew in the last frame, one line an element.</summary>
         public static List<string> gui = new List<string>();
 
@@ -98,6 +101,7 @@ namespace UnityEngine
             Unload();
             sceneName = name;
             Time.timeSinceLevelLoad = 0;
+            gui = new List<string>();
             loading = true;
             try { scenes[index].Value(); }
             finally { loading = false; }
@@ -133,14 +137,7 @@ namespace UnityEngine
             keysUp = queuedKeys; queuedKeys = new HashSet<KeyCode>();
             touches = queuedTouches; queuedTouches = new List<Touch>();
 
-            foreach (MonoBehaviour mb in Live())
-            {
-                if (!mb.started && IsLive(mb))
-                {
-                    mb.started = true;
-                    Call(mb, "Start");
-                }
-            }
+            Each(null);
             if (Time.timeScale > 0)
             {
                 Each("FixedUpdate");
@@ -156,7 +153,8 @@ namespace UnityEngine
             foreach (Object o in toDestroy.ToList()) Kill(o);
             toDestroy.Clear();
             objects.RemoveAll(o => o.destroyed);
-            if (pendingLoad != null && frameCount >= pendingLoadFrame)
+            justLoaded = pendingLoad != null && frameCount >= pendingLoadFrame;
+            if (justLoaded)
             {
                 string name = pendingLoad;
                 AsyncOperation operation = pendingOperation;
@@ -166,11 +164,17 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Calls the method on every live script, after its Start if that has not run yet.</summary>
         private static void Each(string method)
         {
             foreach (MonoBehaviour mb in Live())
             {
-                if (mb.started && IsLive(mb)) Call(mb, method);
+                if (!mb.started && IsLive(mb))
+                {
+                    mb.started = true;
+                    Call(mb, "Start");
+                }
+                if (method != null && IsLive(mb)) Call(mb, method);
             }
         }
 
