@@ -14,10 +14,20 @@ public static class Host
 {
     private static readonly Assembly game = typeof(MotoState).Assembly;
 
-    /// <summary>Forgets the last run, registers the scenes, loads one and runs its first frame.</summary>
+    /// <summary>The mail and gift-code stand-ins, on this machine.</summary>
+    public static Services.StubServer server;
+
+    /// <summary>
+    /// Forgets the last run, starts the service stand-ins and points the game's two URL settings
+    /// at them, registers the scenes, loads one and runs its first frame.
+    /// </summary>
     public static void Start(string scene)
     {
         Engine.Reset();
+        server?.Dispose();
+        server = Services.StubServer.Start();
+        Array.Fill(com.evrotra.amazon.email.BaseEmailController.AMAZON_MAIL_SERVICE_URL, server.MailUrl);
+        GiftCodeController.checkGiftCodeURL = server.GiftCodeUrl;
         Scenes.Register();
         Engine.Load(scene);
         Engine.Frame();
@@ -60,7 +70,7 @@ public static class Host
                     : Invoke(target.GetComponents<MonoBehaviour>(), words[2], words.Skip(3).ToArray());
                 break;
             case "call":
-                Type type = game.GetType(words[1].Substring(0, words[1].LastIndexOf('.')));
+                Type type = GameType(words[1].Substring(0, words[1].LastIndexOf('.')));
                 note = Invoke(new object[] { type }, words[1].Substring(words[1].LastIndexOf('.') + 1), words.Skip(2).ToArray());
                 break;
             case "set":
@@ -93,7 +103,9 @@ public static class Host
         {
             Type type = target as Type ?? target.GetType();
             BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | (target is Type ? BindingFlags.Static : BindingFlags.Instance);
-            foreach (MethodInfo m in type.GetMethods(flags).Where(m => m.Name == name && m.GetParameters().Length == words.Length))
+            IEnumerable<MethodInfo> overloads = type.GetMethods(flags).Where(m => m.Name == name && m.GetParameters().Length == words.Length)
+                .OrderBy(m => m.GetParameters().Count(p => p.ParameterType == typeof(string)));
+            foreach (MethodInfo m in overloads)
             {
                 object[] args;
                 try { args = m.GetParameters().Select((p, i) => Convert(words[i], p.ParameterType)).ToArray(); }
@@ -117,7 +129,7 @@ public static class Host
     private static string Set(string path, string value)
     {
         Match m = Regex.Match(path, @"^(.+)\.(\w+)(?:\[(\d+)\])?$");
-        FieldInfo field = m.Success ? game.GetType(m.Groups[1].Value)?.GetField(m.Groups[2].Value, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static) : null;
+        FieldInfo field = m.Success ? GameType(m.Groups[1].Value)?.GetField(m.Groups[2].Value, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static) : null;
         if (field == null) return "(no field " + path + ")";
         if (m.Groups[3].Success)
         {
@@ -130,6 +142,9 @@ public static class Host
         }
         return null;
     }
+
+    /// <summary>A type of the game by its name, with or without its namespace.</summary>
+    private static Type GameType(string name) => game.GetType(name) ?? game.GetTypes().FirstOrDefault(t => t.Name == name);
 
     private static object Convert(string word, Type type) => type.IsEnum ? Enum.Parse(type, word)
         : System.Convert.ChangeType(word, type, CultureInfo.InvariantCulture);

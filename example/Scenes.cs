@@ -2,6 +2,8 @@
 // fields the inspector sets, and the DF buttons bound to their handlers. Art is a blank
 // placeholder: textures and sprites carry only a name.
 using System;
+using com.evrotra.amazon.email;
+using com.evrotra.appwarp.user;
 using UnityEngine;
 
 public static class Scenes
@@ -13,6 +15,10 @@ public static class Scenes
         Engine.Register("ShowR", ShowR);
         Engine.Register("Shop", Shop);
         Engine.Register("Achievement", Achievement);
+        Engine.Register("Leaderboard", Leaderboard);
+        Engine.Register("Bonus", Bonus);
+        Engine.Register("Account", Account);
+        Engine.Register("GiftCode", GiftCode);
     }
 
     private static GameObject Obj(string name, Component parent = null)
@@ -70,6 +76,13 @@ public static class Scenes
         quit.gameObject.SetActive(false);
         Add<BackScrip>("Back").menu = quit.gameObject;
         Obj("LoadInfo").AddComponent<LoadInfo>();
+        MenuController online = Add<MenuController>("MenuController");
+        online.userManager = online.gameObject.AddComponent<UserManager>();
+        online.userManager.emailController = online.GetComponent<EmailController>();
+        online.appWarpApiKey = "MOTORACE_APP42_API_KEY";
+        online.appWarpSecretKey = "MOTORACE_APP42_SECRET_KEY";
+        online.awsAccessKey = "MOTORACE_ACCESS_KEY";
+        online.awsSecretKey = "MOTORACE_SECRET_KEY";
         foreach (string level in new[] { "ShowR", "Shop", "Achievement", "Leaderboard", "Bonus", "gameplay", "Quit" })
         {
             MainMenuBtns button = Add<MainMenuBtns>(level);
@@ -173,5 +186,76 @@ public static class Scenes
             get.gameObject.AddComponent<AchiButtonGet>();
         }
         Obj("Back").AddComponent<BackScrip>();
+    }
+
+    private static void Leaderboard()
+    {
+        AppwarpLeaderboard board = Add<AppwarpLeaderboard>("Leaderboard");
+        board.leaderboardTitle = Label("Title", string.Empty, board);
+        board.waitingLabel = Label("Waiting", string.Empty, board);
+        board.leaderboardRow = new LeaderboardRow[10];
+        for (int i = 0; i < 10; i++)
+        {
+            LeaderboardRow row = board.leaderboardRow[i] = Add<LeaderboardRow>("Row" + (i + 1), board);
+            row.userRank = Label("Rank", string.Empty, row);
+            row.userName = Label("Name", string.Empty, row);
+            row.userScore = Label("Score", string.Empty, row);
+        }
+        board.yourRank = Label("YourRank", string.Empty);
+        board.yourScore = Label("YourScore", string.Empty);
+        board.moneyLabel = Label("Money", string.Empty);
+        board.cashLabel = Label("Cash", string.Empty);
+        board.iabPanel = Add<dfPanel>("IABPanel").gameObject;
+        board.iabPanel.SetActive(false);
+        Button("PrevBoard", "<", null, board.prevLeaderboardOnClick);
+        Button("NextBoard", ">", null, board.nextLeaderboardOnClick);
+        Button("Back", "Back", null, board.backOnClick);
+        Button("AchievementBtn", "Achievement", null, board.achievementOnClick);
+        Button("Next", "Next", null, board.nextOnClick);
+        Button("BuyCash", "+", null, board.buyCash);
+    }
+
+    private static void Bonus()
+    {
+        DailyGiftMenu menu = Add<DailyGiftMenu>("Bonus");
+        menu.giftCodeController = menu.gameObject.AddComponent<GiftCodeController>();
+        menu.bonusTabPanel = Add<dfTabContainer>("BonusTabs");
+        menu.bonusTabButton = new[]
+        {
+            Button("TabDaily", "Daily gift", null, menu.dailyGiftOnClick),
+            Button("TabGiftCode", "Gift code", null, menu.giftCodeOnClick),
+            Button("TabFreeCoin", "Free coin", null, menu.freeCoinOnClick),
+        };
+        menu.dailyGiftTabPanel = Add<dfTabContainer>("DayTabs");
+        Button("PrevDay", "<", menu.dailyGiftTabPanel, menu.prevDailyGiftOnClick);
+        Button("NextDay", ">", menu.dailyGiftTabPanel, menu.nextDailyGiftOnClick);
+        menu.dailyGiftClaim = Button("Claim", "Claim", menu.dailyGiftTabPanel, menu.claimOnClick);
+        menu.labelClaimed = Label("Claimed", "Claimed", menu.dailyGiftTabPanel);
+        menu.giftCodeText = Add<dfTextbox>("GiftCodeText", menu.bonusTabPanel);
+        Button("Confirm", "OK", menu.bonusTabPanel, menu.confirmGiftCodeOnClick);
+        menu.giftcodeNotice = Label("GiftCodeNotice", string.Empty, menu.bonusTabPanel);
+        Button("Tapjoy", "Tapjoy", menu.bonusTabPanel, menu.tapjoyOnClick);
+        Button("Vungle", "Vungle", menu.bonusTabPanel, menu.vungleOnClick);
+        menu.moneyLabel = Label("Money", string.Empty);
+        menu.cashLabel = Label("Cash", string.Empty);
+        menu.iabPanel = Add<dfPanel>("IABPanel").gameObject;
+        menu.iabPanel.SetActive(false);
+        Button("Back", "Back", null, menu.backOnClick);
+        Button("AchievementBtn", "Achievement", null, menu.achievementOnClick);
+        Button("Next", "Next", null, menu.nextOnClick);
+        Button("BuyCash", "+", null, menu.buyCash);
+    }
+
+    private static void Account()
+    {
+        ExampleUserManager example = Add<ExampleUserManager>("Account");
+        example.userManager = example.gameObject.AddComponent<UserManager>();
+        example.userManager.emailController = example.GetComponent<EmailController>();
+    }
+
+    private static void GiftCode()
+    {
+        ExampleGiftCodeController example = Add<ExampleGiftCodeController>("GiftCode");
+        example.giftController = example.gameObject.AddComponent<GiftCodeController>();
     }
 }

@@ -36,6 +36,12 @@ public abstract class GameTest : IDisposable
         {
             field.SetValue(null, value is Array array ? array.Clone() : value is IList list ? Activator.CreateInstance(list.GetType(), list) : value);
         }
+        foreach (FieldInfo store in typeof(com.shephertz.app42.paas.sdk.csharp.App42API).Assembly.GetTypes()
+            .Where(t => t.Namespace?.StartsWith("com.shephertz") == true).SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.NonPublic)))
+        {
+            (store.GetValue(null) as IDictionary)?.Clear();
+            (store.GetValue(null) as IList)?.Clear();
+        }
     }
 
     /// <summary>An object of the scene by name, active or not.</summary>
