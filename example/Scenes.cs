@@ -205,14 +205,9 @@ public static class Scenes
         board.yourScore = Label("YourScore", string.Empty);
         board.moneyLabel = Label("Money", string.Empty);
         board.cashLabel = Label("Cash", string.Empty);
-        board.iabPanel = Add<dfPanel>("IABPanel").gameObject;
-        board.iabPanel.SetActive(false);
+        board.iabPanel = Leave(board.backOnClick, board.achievementOnClick, board.nextOnClick, board.buyCash);
         Button("PrevBoard", "<", null, board.prevLeaderboardOnClick);
         Button("NextBoard", ">", null, board.nextLeaderboardOnClick);
-        Button("Back", "Back", null, board.backOnClick);
-        Button("AchievementBtn", "Achievement", null, board.achievementOnClick);
-        Button("Next", "Next", null, board.nextOnClick);
-        Button("BuyCash", "+", null, board.buyCash);
     }
 
     private static void Bonus()
@@ -238,12 +233,19 @@ public static class Scenes
         Button("Vungle", "Vungle", menu.bonusTabPanel, menu.vungleOnClick);
         menu.moneyLabel = Label("Money", string.Empty);
         menu.cashLabel = Label("Cash", string.Empty);
-        menu.iabPanel = Add<dfPanel>("IABPanel").gameObject;
-        menu.iabPanel.SetActive(false);
-        Button("Back", "Back", null, menu.backOnClick);
-        Button("AchievementBtn", "Achievement", null, menu.achievementOnClick);
-        Button("Next", "Next", null, menu.nextOnClick);
-        Button("BuyCash", "+", null, menu.buyCash);
+        menu.iabPanel = Leave(menu.backOnClick, menu.achievementOnClick, menu.nextOnClick, menu.buyCash);
+    }
+
+    /// <summary>The back, achievement, next and buy-cash buttons; gives the purchase panel, hidden.</summary>
+    private static GameObject Leave(Action back, Action achievement, Action next, Action buyCash)
+    {
+        Button("Back", "Back", null, back);
+        Button("AchievementBtn", "Achievement", null, achievement);
+        Button("Next", "Next", null, next);
+        Button("BuyCash", "+", null, buyCash);
+        GameObject purchase = Add<dfPanel>("IABPanel").gameObject;
+        purchase.SetActive(false);
+        return purchase;
     }
 
     private static void Account()
