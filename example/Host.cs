@@ -125,20 +125,30 @@ public static class Host
         return "(no method " + name + " taking " + words.Length + " argument(s))";
     }
 
-    /// <summary>Sets TYPE.FIELD or TYPE.FIELD[i], a static field of the game.</summary>
+    /// <summary>
+    /// Sets TYPE.FIELD or TYPE.FIELD[i], a static field of the game, or OBJECT.FIELD, a field of a
+    /// script on that object (what the inspector shows).
+    /// </summary>
     private static string Set(string path, string value)
     {
         Match m = Regex.Match(path, @"^(.+)\.(\w+)(?:\[(\d+)\])?$");
-        FieldInfo field = m.Success ? GameType(m.Groups[1].Value)?.GetField(m.Groups[2].Value, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static) : null;
+        const BindingFlags any = BindingFlags.Public | BindingFlags.NonPublic;
+        object owner = null;
+        FieldInfo field = m.Success ? GameType(m.Groups[1].Value)?.GetField(m.Groups[2].Value, any | BindingFlags.Static) : null;
+        if (field == null && m.Success && Find(m.Groups[1].Value) is GameObject go)
+        {
+            owner = go.GetComponents<MonoBehaviour>().FirstOrDefault(c => c.GetType().GetField(m.Groups[2].Value, any | BindingFlags.Instance) != null);
+            field = owner?.GetType().GetField(m.Groups[2].Value, any | BindingFlags.Instance);
+        }
         if (field == null) return "(no field " + path + ")";
         if (m.Groups[3].Success)
         {
-            Array array = (Array)field.GetValue(null);
+            Array array = (Array)field.GetValue(owner);
             array.SetValue(Convert(value, array.GetType().GetElementType()), int.Parse(m.Groups[3].Value));
         }
         else
         {
-            field.SetValue(null, Convert(value, field.FieldType));
+            field.SetValue(owner, Convert(value, field.FieldType));
         }
         return null;
     }
@@ -149,7 +159,10 @@ public static class Host
     private static object Convert(string word, Type type) => type.IsEnum ? Enum.Parse(type, word)
         : System.Convert.ChangeType(word, type, CultureInfo.InvariantCulture);
 
-    /// <summary>The scene, each active object that shows something, then what OnGUI drew.</summary>
+    /// <summary>
+    /// The scene, each active object that shows something (a DF control, a GUITexture, a body or
+    /// collider), then what OnGUI drew.
+    /// </summary>
     public static string Screen()
     {
         StringBuilder s = new StringBuilder("== " + Application.loadedLevelName + " ==\n");
@@ -178,7 +191,7 @@ public static class Host
                 + (c is dfTabstrip t ? " tab=" + t.SelectedIndex : c is dfTabContainer tc ? " tab=" + tc.SelectedIndex : string.Empty);
         }
         if (o.GetComponent<GUITexture>() is GUITexture g) shown += " texture=" + g.texture?.name;
-        if (o.GetComponent<Rigidbody>() != null) shown += " at " + o.transform.position;
+        if (o.GetComponent<Rigidbody>() != null || o.GetComponent<Collider>() != null) shown += " at " + o.transform.position;
         return shown;
     }
 }

@@ -19,6 +19,7 @@ public static class Scenes
         Engine.Register("Bonus", Bonus);
         Engine.Register("Account", Account);
         Engine.Register("GiftCode", GiftCode);
+        Engine.Register("gameplay", Gameplay);
     }
 
     private static GameObject Obj(string name, Component parent = null)
@@ -259,5 +260,91 @@ public static class Scenes
     {
         ExampleGiftCodeController example = Add<ExampleGiftCodeController>("GiftCode");
         example.giftController = example.gameObject.AddComponent<GiftCodeController>();
+    }
+
+    private static GameObject Effect(string name)
+    {
+        GameObject effect = new GameObject(name);
+        effect.AddComponent<dfSprite>().SpriteName = name.ToLowerInvariant();
+        return Engine.Prefab(effect);
+    }
+
+    private static T Body<T>(string name, Vector3 position, Vector3 size, Vector3 velocity) where T : Component
+    {
+        GameObject go = Obj(name);
+        go.transform.position = position;
+        go.AddComponent<Rigidbody>().velocity = velocity;
+        BoxCollider box = go.AddComponent<BoxCollider>();
+        box.size = size;
+        box.center = new Vector3(0, size.y / 2, 0);
+        return go.AddComponent<T>();
+    }
+
+    /// <summary>A traffic car weaving between its two x limits.</summary>
+    private static void Car(string name, Vector3 position, float left, float right, float fall, GameObject explosion, GameObject hit)
+    {
+        TaxiScrip car = Body<TaxiScrip>(name, position, new Vector3(2, 1.5f, 4.5f), new Vector3(0, -fall, 0));
+        car.x_gioihan_trai = left;
+        car.x_gioihan_phai = right;
+        car.explosion = explosion;
+        car.hieuungno = hit;
+        car.wheelBL = Obj("WheelBL", car).transform;
+        car.wheelBR = Obj("WheelBR", car).transform;
+        car.wheelNL = Obj("WheelNL", car).transform;
+        car.wheelNR = Obj("WheelNR", car).transform;
+        car.denphai = Sprite("DenPhai", "indicator", car).gameObject;
+        car.dentrai = Sprite("DenTrai", "indicator", car).gameObject;
+        car.centerCheck = Obj("CenterCheck", car).transform;
+        car.centerCheck.localPosition = new Vector3(0, 0.75f, 2.5f);
+        car.leftCheck = Obj("LeftCheck", car).transform;
+        car.rightCheck = Obj("RightCheck", car).transform;
+    }
+
+    private static void Gameplay()
+    {
+        Add<AdmobControl>("Admob");
+        Body<BikeControler>("Motorcycle", new Vector3(BikeControler.race_center, 0, 0), new Vector3(1, 1.5f, 2), new Vector3(0, 0, 20));
+        Add<CoinInfo>("CoinInfo").coinTexture = Tex("coin");
+
+        dfPanel hud = Add<dfPanel>("MyGUI");
+        Label("NumbShield", string.Empty, hud);
+        Sprite("ImageShield", "shield", hud).gameObject.AddComponent<Sudungkhien>();
+        Sprite("hp", "hp_bar", hud).gameObject.AddComponent<HPBot>();
+        GameObject pause = Add<dfPanel>("PauseView").gameObject;
+        pause.SetActive(false);
+        GameObject menu = Add<dfPanel>("MenuView").gameObject;
+        PauseScrip pauseControl = Add<PauseScrip>("PauseControl");
+        pauseControl.pauseView = pause;
+        pauseControl.menuView = menu;
+        pauseControl.myGUI = hud.gameObject;
+        BackScrip back = Add<BackScrip>("Back");
+        back.menu = pause;
+        back.show = hud.gameObject;
+
+        GameObject explosion = Effect("Explosion"), hit = Effect("HitEffect"), bulletHit = Effect("BulletEffect");
+        Car("Taxi", new Vector3(66, 0, 40), 64, 80, 0, explosion, hit);
+        Car("Target", new Vector3(75, 0, 120), 75, 75, 0, explosion, hit);
+        Car("Faller", new Vector3(70, 0, 60), 68, 77, 10, explosion, hit);
+        BoxCollider ramp = Add<BoxCollider>("Slope");
+        ramp.transform.position = new Vector3(72, 0, 400);
+        ramp.size = new Vector3(30, 1, 10);
+        ramp.center = new Vector3(0, 0.5f, 0);
+        ramp.tag = "slope";
+        foreach ((string name, Vector3 at) in new[] { ("Bullet1", new Vector3(75, 0.5f, 20)), ("Bullet2", new Vector3(75, 0.5f, -20)), ("Bullet3", new Vector3(62, 0.5f, 0)) })
+        {
+            BulletControl bullet = Add<BulletControl>(name);
+            bullet.tag = "bullet";
+            bullet.transform.position = at;
+            bullet.efBullet = bulletHit;
+            BoxCollider box = bullet.gameObject.AddComponent<BoxCollider>();
+            box.size = new Vector3(0.5f, 0.5f, 6);
+            box.isTrigger = true;
+        }
+        Add<ItemControl>("Nitro").transform.position = new Vector3(72, 1, 10);
+        QuayVatPham coin = Add<QuayVatPham>("CoinPickup");
+        coin.transform.position = new Vector3(70, 1, 30);
+        coin.y = 90;
+        GameObject.Find("Nitro").AddComponent<BoxCollider>().isTrigger = true;
+        coin.gameObject.AddComponent<BoxCollider>().isTrigger = true;
     }
 }

@@ -233,7 +233,7 @@ public class TaxiScrip : MonoBehaviour {
 					tr.position = new Vector3(x_gioihan_trai, tr.position.y, tr.position.z);
 				}
 				else{
-					rid.velocity = new Vector3(velocity_x, rid.velocity.y, speed);
+					rid.velocity = new Vector3(-velocity_x, rid.velocity.y, speed);
 					Quaternion rotLeft = Quaternion.Euler(0, 0, 0);
 					tr.rotation = Quaternion.Slerp(tr.rotation, rotLeft, Time.deltaTime * 5f);
 				}

@@ -39,7 +39,7 @@ namespace UnityEngine
 
         public static void TextArea(Rect position, string text) => Engine.drawing.Add("text \"" + text + "\"");
 
-        public static void DrawTexture(Rect position, Texture image) => Engine.drawing.Add("texture " + image?.name);
+        public static void DrawTexture(Rect position, Texture image) => Engine.drawing.Add("texture " + image?.name + " at " + new Vector2(position.x, position.y));
     }
 
     public class GUIStyle
