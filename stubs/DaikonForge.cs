@@ -56,12 +56,11 @@ public class dfSprite : dfControl
     public float FillAmount = 1f;
 
     /// <summary>The atlas entry of SpriteName: a blank 32x32 placeholder.</summary>
-    public dfSpriteInfo SpriteInfo => new dfSpriteInfo { name = SpriteName, sizeInPixels = new Vector2(32, 32) };
+    public dfSpriteInfo SpriteInfo => new dfSpriteInfo { sizeInPixels = new Vector2(32, 32) };
 }
 
 public class dfSpriteInfo
 {
-    public string name;
     public Vector2 sizeInPixels;
 }
 

@@ -14,20 +14,15 @@ namespace UnityEngine
 
         public static void Label(Rect position, string text, GUIStyle style) => Label(position, text);
 
-        public static string TextField(Rect position, string text) => Field(text);
+        public static string TextField(Rect position, string text) => Field(text, null);
 
-        public static string PasswordField(Rect position, string password, char maskChar)
-        {
-            string result = Field(password);
-            Engine.drawing[Engine.drawing.Count - 1] = "field #" + Engine.fieldCount + " \"" + new string(maskChar, result.Length) + "\"";
-            return result;
-        }
+        public static string PasswordField(Rect position, string password, char maskChar) => Field(password, maskChar);
 
-        private static string Field(string text)
+        private static string Field(string text, char? mask)
         {
             int n = ++Engine.fieldCount;
             if (Engine.typed.Remove(n, out string typed)) text = typed;
-            Engine.drawing.Add("field #" + n + " \"" + text + "\"");
+            Engine.drawing.Add("field #" + n + " \"" + (mask == null ? text : new string(mask.Value, text.Length)) + "\"");
             return text;
         }
 

@@ -201,8 +201,6 @@ namespace UnityEngine
 
         public Vector3 forward => rotation * Vector3.forward;
 
-        public int childCount => children.Count;
-
         /// <summary>Rotates by Euler angles in its own space.</summary>
         public void Rotate(float x, float y, float z) => localRotation = localRotation * Quaternion.Euler(x, y, z);
 

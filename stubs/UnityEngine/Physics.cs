@@ -61,8 +61,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public float distance;
-        public Vector3 point;
     }
 
     public static class Physics
@@ -99,7 +97,7 @@ namespace UnityEngine
                 if (!miss && near < best)
                 {
                     best = near;
-                    hit = new RaycastHit { collider = c, distance = near, point = origin + direction * near };
+                    hit = new RaycastHit { collider = c };
                 }
             }
             return hit.collider != null;
