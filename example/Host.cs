@@ -30,6 +30,12 @@ public static class Host
         GiftCodeController.checkGiftCodeURL = server.GiftCodeUrl;
         Scenes.Register();
         Engine.Load(scene);
+        Frame();
+    }
+
+    /// <summary>Runs a frame, and the first frame of a level that loaded at its end.</summary>
+    private static void Frame()
+    {
         Engine.Frame();
         while (Engine.justLoaded) Engine.Frame();
     }
@@ -83,8 +89,7 @@ public static class Host
                 note = "(unknown command " + words[0] + ")";
                 break;
         }
-        Engine.Frame();
-        while (Engine.justLoaded) Engine.Frame();
+        Frame();
         return (note == null ? string.Empty : note + "\n") + Screen();
     }
 

@@ -14,19 +14,21 @@ public static class ES2
 
     private static string Tag(string identifier) => identifier.Split('?')[0];
 
-    private static Dictionary<string, string> Read() => File.Exists(FilePath)
+    /// <summary>The file's values, read once; Engine.Reset forgets them.</summary>
+    internal static Dictionary<string, string> values;
+
+    private static Dictionary<string, string> Values => values ??= File.Exists(FilePath)
         ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath))
         : new Dictionary<string, string>();
 
     public static void Save<T>(T value, string identifier)
     {
-        Dictionary<string, string> values = Read();
-        values[Tag(identifier)] = Convert.ToString(value, CultureInfo.InvariantCulture);
+        Values[Tag(identifier)] = Convert.ToString(value, CultureInfo.InvariantCulture);
         Directory.CreateDirectory(Application.persistentDataPath);
-        File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
+        File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
     }
 
-    public static T Load<T>(string identifier) => (T)Convert.ChangeType(Read()[Tag(identifier)], typeof(T), CultureInfo.InvariantCulture);
+    public static T Load<T>(string identifier) => (T)Convert.ChangeType(Values[Tag(identifier)], typeof(T), CultureInfo.InvariantCulture);
 
-    public static bool Exists(string identifier) => Read().ContainsKey(Tag(identifier));
+    public static bool Exists(string identifier) => Values.ContainsKey(Tag(identifier));
 }

@@ -73,7 +73,7 @@ namespace UnityEngine
         /// <summary>The next IMGUI button with this caption returns true once.</summary>
         public static void Press(string caption) => pressed.Add(caption);
 
-        /// <summary>Unloads everything and forgets the scenes, the time and the saved-data caches.</summary>
+        /// <summary>Unloads everything and forgets the scenes, the input and the saved-data caches.</summary>
         public static void Reset()
         {
             Unload();
@@ -86,6 +86,7 @@ namespace UnityEngine
             quit = false;
             Time.timeScale = 1;
             PlayerPrefs.values = null;
+            ES2.values = null;
             Physics.ignored.Clear();
         }
 
