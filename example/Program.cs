@@ -1,5 +1,6 @@
 // The start: loads the scene named on the command line (Menu by default), then reads one command
-// a line from standard input, runs a frame and prints the screen. See the README for the commands.
+// a line from standard input, runs a frame and prints the screen; when the input ends (the player
+// closes the game) it writes PlayerPrefs to their file. See the README for the commands.
 using System;
 using UnityEngine;
 
@@ -14,5 +15,6 @@ public static class Program
         {
             Console.Write(Host.Do(line));
         }
+        PlayerPrefs.Save();
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -18,7 +19,18 @@ public class BonusTests : GameTest
         Assert.Contains("Cash \"5\"", claimed);
         Assert.Contains("DayTabs/Claim \"Claim\" hidden", claimed);
         Assert.Contains("DayTabs/Claimed \"Claimed\"\n", claimed);
-        Assert.Contains("DayTabs/Claim \"Claim\" hidden", Play("Bonus"));
+    }
+
+    [Fact]
+    public void AGiftClaimedBeforeTheGameClosesIsNotOfferedAgainTheSameDay()
+    {
+        Console.SetIn(new StringReader("send Bonus OnMouseUp\nclick Claim\n"));
+        Program.Main(new[] { "Menu" });
+        Restart();
+        string again = Play("Menu", "send Bonus OnMouseUp");
+        Assert.Contains("DayTabs/Claim \"Claim\" hidden", again);
+        Assert.Contains("DayTabs/Claimed \"Claimed\"\n", again);
+        Assert.Contains("Cash \"5\"", again);
     }
 
     [Fact]

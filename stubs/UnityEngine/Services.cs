@@ -65,8 +65,10 @@ namespace UnityEngine
         /// <summary>Loads in the background: the level comes in half a second later.</summary>
         public static AsyncOperation LoadLevelAsync(string name) => Engine.RequestLoad(name, 25);
 
+        /// <summary>Writes PlayerPrefs to their file, as the player does when it quits.</summary>
         public static void Quit()
         {
+            PlayerPrefs.Save();
             Engine.quit = true;
             Debug.Log("Application.Quit");
         }
