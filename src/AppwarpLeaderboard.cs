@@ -79,6 +79,10 @@ public class AppwarpLeaderboard : MonoBehaviour
 				} else {
 					scoreBoardService.GetUserRanking (GAME_NAME, "UserID_" + UnityEngine.SystemInfo.deviceUniqueIdentifier, new UserRankingCallback (this));
 				}
+			} else {
+				// A kept score is shown as UserRankingCallback shows it.
+				yourRank.Text = userScore.GetRank ().ToString ();
+				yourScore.Text = userScore.GetValue ().ToString ();
 			}
 		}
 		

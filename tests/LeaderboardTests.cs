@@ -31,6 +31,9 @@ public class LeaderboardTests : GameTest
         Assert.Contains("Title \"ALL\"", Host.Screen());
         Assert.Contains("Title \"DAY\"", Host.Do("click NextBoard"));
         Assert.Contains("Title \"ALL\"", Host.Do("click PrevBoard"));
+        Host.Do("click Back");
+        Host.Do("wait 1");
+        Assert.Contains("YourRank \"3\"\nYourScore \"1200\"", Host.Do("send Leaderboard OnMouseUp"));
     }
 
     [Fact]
