@@ -75,7 +75,10 @@ public static class Scenes
         quit.banner = new[] { Tex("banner1"), Tex("banner2"), Tex("banner3"), Tex("banner4") };
         quit.myFont = new Font();
         quit.gameObject.SetActive(false);
-        Add<BackScrip>("Back").menu = quit.gameObject;
+        BackScrip back = Add<BackScrip>("Back");
+        back.menu = quit.gameObject;
+        Button("No", "No", quit, back.hideQuitMenu);
+        Button("Yes", "Yes", quit, Application.Quit);
         Obj("LoadInfo").AddComponent<LoadInfo>();
         MenuController online = Add<MenuController>("MenuController");
         online.userManager = online.gameObject.AddComponent<UserManager>();

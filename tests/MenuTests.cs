@@ -22,6 +22,21 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void TheQuitDialogsNoClosesItAndYesQuitsTheGame()
+    {
+        Play("Menu", "key Escape");
+        Assert.Contains("nen sprite=nen\n", Host.Do("click No"));
+        Assert.False(Any("QuitMenu").activeSelf);
+        Host.Do("key Escape");
+        Assert.True(Any("QuitMenu").activeSelf);
+        PlayerPrefs.SetInt("unsaved", 1);
+        Host.Do("click Yes");
+        Assert.True(Engine.quit);
+        Restart();
+        Assert.Equal(1, PlayerPrefs.GetInt("unsaved"));
+    }
+
+    [Fact]
     public void EscapeSlidesAnOpenSettingsOrInfoPanelOffInsteadOfQuitting()
     {
         Play("Menu");
