@@ -164,7 +164,7 @@ public static class Scenes
         for (int i = 0; i < previews.Length; i++)
         {
             GameObject preview = Sprite(previews[i], previews[i], null, false).gameObject;
-            Detail(Button("Show" + (i + 1), string.Empty, null, () => preview.SetActive(true)).gameObject.AddComponent<ButtonShowShop>());
+            Detail(Button("Show" + (i + 1), string.Empty, null, () => { if (ShopShowItem.hien) preview.SetActive(true); }).gameObject.AddComponent<ButtonShowShop>());
         }
         Obj("Back").AddComponent<BackScrip>();
     }

@@ -82,8 +82,7 @@ public class ScreenTests : GameTest
         Assert.Contains("BigAxe", axe);
         Assert.Contains("Detail/SetLanh", axe);
         Assert.Contains("Tenvp \"Legendary King Axe\"", Host.Do("click Show3"));
-
-        Host.Do("click Close");
+        Assert.DoesNotContain("Big", Host.Do("click Close"));
         string sticks = Host.Do("click Show1");
         Assert.Contains("ItemShow/Tenvp \"Wooden Sticks\"", sticks);
         Assert.Contains("ItemShow/Equip sprite=nut_equip_press", sticks);
