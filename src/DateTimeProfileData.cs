@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using com.dev.util.SecurityHelper;
 
 // implementation for Date value
@@ -50,7 +51,7 @@ public class DateTimeProfileData: BaseProfileData
 		
 		try
 		{
-			value = DateTime.Parse(DataEncryption.decrypt(PlayerPrefs.GetString(tag)));
+			value = DateTime.Parse(DataEncryption.decrypt(PlayerPrefs.GetString(tag)), CultureInfo.InvariantCulture);
 		}
 		catch
 	    {
@@ -67,7 +68,7 @@ public class DateTimeProfileData: BaseProfileData
 	
 	private void setDateTime(string tag, DateTime value)
 	{
-		PlayerPrefs.SetString(tag, DataEncryption.encrypt(value.ToString()));
+		PlayerPrefs.SetString(tag, DataEncryption.encrypt(value.ToString(CultureInfo.InvariantCulture)));
 	}
 
 }

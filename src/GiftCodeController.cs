@@ -63,7 +63,7 @@ public class GiftCodeController : MonoBehaviour
 		WWW www = new WWW(string.Format(checkGiftCodeURL, productID, giftCode, channelID));
 		yield return www;
 
-		if (!string.IsNullOrEmpty(www.text))
+		if (string.IsNullOrEmpty(www.error) && !string.IsNullOrEmpty(www.text))
 		{
 			if (IS_DEBUG)
 			{

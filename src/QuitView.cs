@@ -31,7 +31,7 @@ public class QuitView : MonoBehaviour {
 	}
 	
 	void Update () {
-		if (Input.touchCount > 0) 
+		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) 
 		{
 			// rect must stay equal to the banner's drawn rectangle so that touching the banner is
 			// what opens the store page.

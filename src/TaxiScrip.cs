@@ -142,7 +142,7 @@ public class TaxiScrip : MonoBehaviour {
 		
 		wheelBL.Rotate (rid.velocity.z * 1000 * Time.deltaTime,0,0);
 		wheelBR.Rotate (rid.velocity.z * 1000 * Time.deltaTime,0,0);
-		wheelNL.Rotate (rid.velocity.z * 1000 * Time.deltaTime,180,0);
+		wheelNL.Rotate (rid.velocity.z * 1000 * Time.deltaTime,0,0);
 		wheelNR.Rotate (rid.velocity.z * 1000 * Time.deltaTime,0,0);
 
 		CheckSlope ();

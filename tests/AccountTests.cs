@@ -36,6 +36,19 @@ public class AccountTests : GameTest
     }
 
     [Fact]
+    public void AnUnreachableMailServerGivesAFailedAnswerWithAnEmptyDetail()
+    {
+        Play("Account");
+        BaseEmailController.AMAZON_MAIL_SERVICE_URL[(int)BaseEmailController.SELECTED_AWS_REGION] = "http://127.0.0.1:1/";
+        EmailResponse answer = null;
+        Any("Account").GetComponent<EmailController>().registerResponseCallback(response => answer = response);
+        Host.Do("send Account sendMail rider@example.com");
+        Host.Do("wait 0.1");
+        Assert.False(answer.IsSuccess);
+        Assert.Equal(string.Empty, answer.getDetail());
+    }
+
+    [Fact]
     public void LogoutThenLoginWithTheRightPasswordOnlyAndATakenNameFails()
     {
         Play("Account");

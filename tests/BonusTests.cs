@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -76,6 +80,27 @@ public class BonusTests : GameTest
         Host.Do("type GiftCodeText NOPE");
         Assert.Contains("GiftCodeNotice \"Gift code is not valid\"", Host.Do("click Confirm"));
         Assert.Equal(250, MotoState.gold);
+    }
+
+    [Fact]
+    public void AnHttpErrorWithABodyShowsOnlyTheError()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        using HttpListener server = new HttpListener();
+        server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        server.Start();
+        Task.Run(() =>
+        {
+            HttpListenerContext context = server.GetContext();
+            context.Response.StatusCode = 503;
+            using (StreamWriter page = new StreamWriter(context.Response.OutputStream)) page.Write("Service Unavailable");
+        });
+        Play("Bonus", "click TabGiftCode", "type GiftCodeText WELCOME500");
+        GiftCodeController.checkGiftCodeURL = server.Prefixes.First() + "{0}/{1}/{2}";
+        Assert.Contains("GiftCodeNotice \"503 Service Unavailable\"", Host.Do("click Confirm"));
     }
 
     [Fact]

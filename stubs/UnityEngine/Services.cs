@@ -30,9 +30,16 @@ namespace UnityEngine
         Space = 32,
     }
 
+    public enum TouchPhase
+    {
+        Began,
+    }
+
+    /// <summary>A host's touch lasts one frame, so its phase is always Began.</summary>
     public struct Touch
     {
         public Vector2 position;
+        public TouchPhase phase;
     }
 
     /// <summary>Key-ups and touches the host queued for this frame.</summary>

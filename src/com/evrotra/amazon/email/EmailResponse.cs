@@ -77,7 +77,7 @@ namespace com.evrotra.amazon.email
         /// <returns>The detail.</returns>
         public string getDetail()
         {
-            return this.responseDetail.ToString();
+            return this.responseDetail != null ? this.responseDetail.ToString() : string.Empty;
         }
     }
 
