@@ -1,8 +1,6 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
@@ -85,12 +83,9 @@ public class BonusTests : GameTest
     [Fact]
     public void AnHttpErrorWithABodyShowsOnlyTheError()
     {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
+        string url = "http://127.0.0.1:" + Services.StubServer.FreePort() + "/";
         using HttpListener server = new HttpListener();
-        server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        server.Prefixes.Add(url);
         server.Start();
         Task.Run(() =>
         {
@@ -99,7 +94,7 @@ public class BonusTests : GameTest
             using (StreamWriter page = new StreamWriter(context.Response.OutputStream)) page.Write("Service Unavailable");
         });
         Play("Bonus", "click TabGiftCode", "type GiftCodeText WELCOME500");
-        GiftCodeController.checkGiftCodeURL = server.Prefixes.First() + "{0}/{1}/{2}";
+        GiftCodeController.checkGiftCodeURL = url + "{0}/{1}/{2}";
         Assert.Contains("GiftCodeNotice \"503 Service Unavailable\"", Host.Do("click Confirm"));
     }
 

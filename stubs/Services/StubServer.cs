@@ -27,10 +27,7 @@ namespace Services
 
         StubServer()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            Port = FreePort();
             listener.Prefixes.Add(MailUrl);
             listener.Start();
             loop = new Thread(Serve) { IsBackground = true, Name = "StubServer " + Port };
@@ -38,6 +35,16 @@ namespace Services
         }
 
         public static StubServer Start() => new StubServer();
+
+        // A loopback port that nothing listens on now.
+        public static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
 
         void Serve()
         {
