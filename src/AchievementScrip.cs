@@ -166,7 +166,7 @@ public class AchievementScrip : MonoBehaviour {
                     // claim is still in progress.
                     if(current<target || getAchi==true)
                     {
-                      child.GetComponent<dfSprite>().Color=new Color32((byte)80,(byte)80,(byte)80,(byte)255);
+                      child.GetComponent<dfSprite>().Color=new Color32(80,80,80,255);
                     }
                     
                 }
@@ -362,7 +362,7 @@ public class AchievementScrip : MonoBehaviour {
                 
                     if(current<target || getAchi==true)
                     {
-                      child.GetComponent<dfSprite>().Color=new Color32((byte)80,(byte)80,(byte)80,(byte)255);
+                      child.GetComponent<dfSprite>().Color=new Color32(80,80,80,255);
                     }
                     
                 }
@@ -405,7 +405,7 @@ public class AchievementScrip : MonoBehaviour {
                 
                     if(current >= target)
                     {
-                      child.GetComponent<dfSprite>().Color=new Color32((byte)255,(byte)255,(byte)255,(byte)255);
+                      child.GetComponent<dfSprite>().Color=new Color32(255,255,255,255);
                     }
                     
                 }

@@ -68,8 +68,8 @@ public class TaxiScrip : MonoBehaviour {
 		else
 			left = false;
 
-		bikeControl = GameObject.Find("Motorcycle").GetComponent<BikeControler> () as BikeControler;
-		coininfo = GameObject.Find("CoinInfo").GetComponent<CoinInfo> () as CoinInfo;
+		bikeControl = GameObject.Find("Motorcycle").GetComponent<BikeControler> ();
+		coininfo = GameObject.Find("CoinInfo").GetComponent<CoinInfo> ();
 	}
 
 	private void SetVitri(int z){
@@ -133,7 +133,7 @@ public class TaxiScrip : MonoBehaviour {
 		if (tr.position.y < -3) {
 			Vector3 vitriHienTai = new Vector3 (tr.position.x, tr.position.y, tr.position.z);
 			
-			Instantiate (explosion, vitriHienTai, (Quaternion)(tr.rotation));
+			Instantiate (explosion, vitriHienTai, tr.rotation);
 			bikeControl.oto_no ();
 		
 			
@@ -249,11 +249,11 @@ public class TaxiScrip : MonoBehaviour {
 				
 				if(hp>0){
 					// The hit effect is parented to the car so it follows it.
-					GameObject newObject = Instantiate (hieuungno, vitriHienTai, (Quaternion)(tr.rotation)) as GameObject;
+					GameObject newObject = Instantiate (hieuungno, vitriHienTai, tr.rotation) as GameObject;
 					newObject.transform.parent = this.tr;
 				}
 				else{				
-					Instantiate(explosion,vitriHienTai, (Quaternion)(tr.rotation));
+					Instantiate(explosion,vitriHienTai, tr.rotation);
 					bikeControl.oto_no();
 					coininfo.AddHit ();
 					

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class HPBot : MonoBehaviour {
 	
-	float percent = (float)1;
+	float percent = 1;
 	dfSprite hp;
 	
 	GameObject moto;
