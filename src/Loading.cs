@@ -59,6 +59,6 @@ public class Loading : MonoBehaviour
     private void Update()
     {
         // Spins this object (the loading indicator) at 100 degrees per second clockwise.
-        base.transform.Rotate(0f, 0f, -100f * Time.deltaTime);
+        transform.Rotate(0f, 0f, -100f * Time.deltaTime);
     }
 }

@@ -20,12 +20,12 @@ public class MainMenuBtns : MonoBehaviour
 
     private void OnMouseEnter()
     {
-        base.guiTexture.texture = rollOverTexture;
+        guiTexture.texture = rollOverTexture;
     }
 
     private void OnMouseExit()
     {
-        base.guiTexture.texture = normalTexture;
+        guiTexture.texture = normalTexture;
     }
 
     private void OnMouseUp()

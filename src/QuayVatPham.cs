@@ -17,6 +17,6 @@ public class QuayVatPham : MonoBehaviour
 
     private void Update()
     {
-        base.gameObject.transform.Rotate(x * Time.deltaTime, y * Time.deltaTime, z * Time.deltaTime);
+        gameObject.transform.Rotate(x * Time.deltaTime, y * Time.deltaTime, z * Time.deltaTime);
     }
 }

@@ -20,7 +20,7 @@ public class Sudungkhien : MonoBehaviour
     {
         if (MotoState.soluongkhien == 0)
         {
-            base.gameObject.SetActive(false);
+            gameObject.SetActive(false);
         }
     }
 
