@@ -225,14 +225,14 @@ public class DailyGiftMenu : MonoBehaviour
     public void prevDailyGiftOnClick()
     {
         // Negative index wraps to the last of the seven tabs.
-        int num = dailyGiftTabPanel.SelectedIndex - 1;
-        if (num < 0)
+        int index = dailyGiftTabPanel.SelectedIndex - 1;
+        if (index < 0)
         {
             dailyGiftTabPanel.SelectedIndex = 6;
         }
         else
         {
-            dailyGiftTabPanel.SelectedIndex = num;
+            dailyGiftTabPanel.SelectedIndex = index;
         }
     }
 

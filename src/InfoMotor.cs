@@ -114,18 +114,18 @@ public class InfoMotor : MonoBehaviour {
 	public string formatString(int numb){
 		string tempStr1 = string.Empty + numb;
 		string tempStr2 = string.Empty;
-		int tty = 0;
+		int count = 0;
 		for (int j = tempStr1.Length -1 ; j >= 0 ; j--){ 
-			tty = tty +1;
-			if(tty % 3 ==0 && tty != tempStr1.Length)
+			count = count +1;
+			if(count % 3 ==0 && count != tempStr1.Length)
 				tempStr2 = tempStr2 + tempStr1[j]+ ","; 
 			else tempStr2 = tempStr2 + tempStr1[j];
 		}
 		
-		string resultStirng = string.Empty;
+		string resultString = string.Empty;
 		for (int k = tempStr2.Length - 1; k >= 0; k--) {
-			resultStirng = resultStirng  + tempStr2[k];
+			resultString = resultString  + tempStr2[k];
 		}
-		return resultStirng;
+		return resultString;
 	}
 }

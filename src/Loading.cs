@@ -44,8 +44,8 @@ public class Loading : MonoBehaviour
             };
             // Random.Range with int bounds excludes the max, so the index stays inside the tip
             // array.
-            int num = UnityEngine.Random.Range(0, tip.Length);
-            GameObject.Find("Tip").GetComponent<dfLabel>().Text = "Tip: " + tip[num];
+            int index = UnityEngine.Random.Range(0, tip.Length);
+            GameObject.Find("Tip").GetComponent<dfLabel>().Text = "Tip: " + tip[index];
         }
         StartCoroutine(Load());
     }

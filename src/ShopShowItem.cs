@@ -4,14 +4,14 @@ public class ShopShowItem : MonoBehaviour {
 	public static bool hien = true;
 	public GameObject axe,gay,kiem,bua,sung1,sung2,sung3,sung4,set;
 	dfLabel soTien ,soVang;
-	dfTabstrip tapStrip;
+	dfTabstrip tabStrip;
 	void Start () {
 		// hien is static and reset here, so any hide set before this scene loads is cleared.
 		hien = true;
 		// Both labels are found by object name, so those objects must exist when Start runs.
 		soVang = GameObject.Find ("Sovang").GetComponent<dfLabel> ();
 		soTien = GameObject.Find ("Sotien").GetComponent<dfLabel>();
-		tapStrip = GetComponent<dfTabstrip> ();
+		tabStrip = GetComponent<dfTabstrip> ();
 	}
 
 	void Update () {
@@ -22,7 +22,7 @@ public class ShopShowItem : MonoBehaviour {
 
 		// The selected tab's models spin about z at 60 degrees per second. Tabs other than 0 to 2
 		// leave the models as they were.
-		if (tapStrip.SelectedIndex == 0 && hien) {
+		if (tabStrip.SelectedIndex == 0 && hien) {
 						axe.SetActive (true);
 						axe.transform.Rotate (0, 0, 60 * Time.deltaTime);
 			
@@ -41,7 +41,7 @@ public class ShopShowItem : MonoBehaviour {
 						sung4.SetActive (false);
 						set.SetActive (true);
 			
-				} else if (tapStrip.SelectedIndex == 1 && hien) {
+				} else if (tabStrip.SelectedIndex == 1 && hien) {
 						axe.SetActive (false);
 						gay.SetActive (false);
 						kiem.SetActive (false);
@@ -59,7 +59,7 @@ public class ShopShowItem : MonoBehaviour {
 						sung4.SetActive (true);
 						sung4.transform.Rotate (0, 0, 60 * Time.deltaTime);
 						set.SetActive (true);
-				} else if (tapStrip.SelectedIndex == 2 || !hien) {
+				} else if (tabStrip.SelectedIndex == 2 || !hien) {
 						axe.SetActive (false);
 						gay.SetActive (false);
 						kiem.SetActive (false);

@@ -10,19 +10,19 @@ public class StringReverseXor
         {
             return null;
         }
-        char[] array = s.ToCharArray();
-        int i = s.Length - 1;
-        int num = 0;
+        char[] chars = s.ToCharArray();
+        int right = s.Length - 1;
+        int left = 0;
         // Stops when the indices meet, since XOR-swapping a slot with itself would zero it.
-        while (num < i)
+        while (left < right)
         {
-            array[num] ^= array[i];
-            array[i] ^= array[num];
-            array[num] ^= array[i];
-            num++;
-            i--;
+            chars[left] ^= chars[right];
+            chars[right] ^= chars[left];
+            chars[left] ^= chars[right];
+            left++;
+            right--;
         }
-        return new string(array);
+        return new string(chars);
     }
 
     /// <summary>
@@ -34,14 +34,14 @@ public class StringReverseXor
         {
             return null;
         }
-        char[] array = s.ToCharArray();
-        int num = array.Length / 2;
-        for (int i = 0; i < num; i++)
+        char[] chars = s.ToCharArray();
+        int half = chars.Length / 2;
+        for (int i = 0; i < half; i++)
         {
-            char c = array[i];
-            array[i] = array[array.Length - i - 1];
-            array[array.Length - i - 1] = c;
+            char c = chars[i];
+            chars[i] = chars[chars.Length - i - 1];
+            chars[chars.Length - i - 1] = c;
         }
-        return new string(array);
+        return new string(chars);
     }
 }
