@@ -25,7 +25,7 @@ public class QuitView : MonoBehaviour {
 		// layout units.
 		GUI.matrix = Matrix4x4.TRS( Vector3.zero, Quaternion.identity, new Vector3(Screen.width / 480.0f, Screen.height / 800.0f, 1) );
 		GUI.DrawTexture (new Rect (0, 145f, 480f, 510f), khungPause);
-		GUI.DrawTexture (new Rect (30f, 244f, 420f, 252f), banner[state]);
+		GUI.DrawTexture (rect, banner[state]);
 		GUI.Label (new Rect (50f, 205f, 10f, 10f), "Maybe You Like It?!", guiStyle);
 		GUI.Label (new Rect (125f, 495f, 10f, 10f), "Quit Game?", guiStyle);
 	}
@@ -33,8 +33,8 @@ public class QuitView : MonoBehaviour {
 	void Update () {
 		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) 
 		{
-			// rect must stay equal to the banner's drawn rectangle so that touching the banner is
-			// what opens the store page.
+			// rect is the banner's drawn rectangle, so touching the banner is what opens the store
+			// page.
 			if(OverlapTester.pointInRectangle(rect,Input.GetTouch(0).position,800))
 			{	// Nhảy đến trang nhà phát triển
 				Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Publisher");
@@ -45,9 +45,8 @@ public class QuitView : MonoBehaviour {
 	public void RandomState(){
 		// The integer Random.Range excludes its upper bound, so state is a valid banner index
 		// whenever the array is non-empty.
-		int randomState = Random.Range (0, banner.Length);
 		// Random banner
-		state = randomState;
+		state = Random.Range (0, banner.Length);
 	}
 	
 }

@@ -131,9 +131,7 @@ public class TaxiScrip : MonoBehaviour {
 	void FixedUpdate () {
 		// Dropping below y = -3 counts as a wreck: explosion, bike notified, car removed.
 		if (tr.position.y < -3) {
-			Vector3 vitriHienTai = new Vector3 (tr.position.x, tr.position.y, tr.position.z);
-			
-			Instantiate (explosion, vitriHienTai, tr.rotation);
+			Instantiate (explosion, tr.position, tr.rotation);
 			bikeControl.oto_no ();
 		
 			
