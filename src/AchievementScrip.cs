@@ -7,8 +7,8 @@ using System.Collections.Generic;
 /// </summary>
 public class AchievementScrip : MonoBehaviour {
     /// <summary>
-    /// These constants must match the first argument used in CreatAchievement and the list order,
-    /// since lists are indexed by type-1.
+    /// These constants are the type of each tier made in CreatAchievement and must match the list
+    /// order, since lists are indexed by type-1.
     /// </summary>
     private int RUN=1,KILL=2,NITRO=3,COIN=4,COLDWEAPON=5,HOTWEAPON=6,MOTOR=7;
     public int type;
@@ -230,69 +230,69 @@ public class AchievementScrip : MonoBehaviour {
     void CreatAchievement()
     {
         AchievementObject temp;
-        temp=new AchievementObject(1,"Runer","Run 2,000m",MotoState.distance,2000,200,false);
+        temp=new AchievementObject(RUN,"Runer","Run 2,000m",MotoState.distance,2000,200,false);
         listAchievement[0].Add(temp);
-        temp=new AchievementObject(1,"Fugitive","Run 5,000m",MotoState.distance,5000,500,true);
+        temp=new AchievementObject(RUN,"Fugitive","Run 5,000m",MotoState.distance,5000,500,true);
         listAchievement[0].Add(temp);
-                        temp=new AchievementObject(1,"Never give up","Run 9,000m",MotoState.distance,9000,900,false);
+                        temp=new AchievementObject(RUN,"Never give up","Run 9,000m",MotoState.distance,9000,900,false);
         listAchievement[0].Add(temp);
-        temp=new AchievementObject(1,"Marathoner","Run 11,000m",MotoState.distance,11000,1100,false);
+        temp=new AchievementObject(RUN,"Marathoner","Run 11,000m",MotoState.distance,11000,1100,false);
         listAchievement[0].Add(temp);
-        temp=new AchievementObject(1,"Like a wind","Run 15,000m",MotoState.distance,15000,1500,false);
+        temp=new AchievementObject(RUN,"Like a wind","Run 15,000m",MotoState.distance,15000,1500,false);
         listAchievement[0].Add(temp);
-        temp=new AchievementObject(1,"Flash","Run 20,000m",MotoState.distance,20000,2000,false);
+        temp=new AchievementObject(RUN,"Flash","Run 20,000m",MotoState.distance,20000,2000,false);
         listAchievement[0].Add(temp);
-        temp=new AchievementObject(1,"Reverse Flash","Run 25,000m",MotoState.distance,25000,2500,false);
+        temp=new AchievementObject(RUN,"Reverse Flash","Run 25,000m",MotoState.distance,25000,2500,false);
         listAchievement[0].Add(temp);
-        temp=new AchievementObject(1,"Speed of light","Run 30,000m",MotoState.distance,30000,3000,false);
+        temp=new AchievementObject(RUN,"Speed of light","Run 30,000m",MotoState.distance,30000,3000,false);
         listAchievement[0].Add(temp);
-        temp=new AchievementObject(1,"King of Speed","Run 50,000m",MotoState.distance,50000,5000,false);
+        temp=new AchievementObject(RUN,"King of Speed","Run 50,000m",MotoState.distance,50000,5000,false);
         listAchievement[0].Add(temp);
 
-        temp=new AchievementObject(2,"First Blood","Kill 50 motors",MotoState.kill,50,100,false);
+        temp=new AchievementObject(KILL,"First Blood","Kill 50 motors",MotoState.kill,50,100,false);
         listAchievement[1].Add(temp);
-        temp=new AchievementObject(2,"Double kill","Kill 100 motors",MotoState.kill,100,200,false);
+        temp=new AchievementObject(KILL,"Double kill","Kill 100 motors",MotoState.kill,100,200,false);
         listAchievement[1].Add(temp);
-        temp=new AchievementObject(2,"Triple Kill","Kill 200 motors",MotoState.kill,200,1000,false);
+        temp=new AchievementObject(KILL,"Triple Kill","Kill 200 motors",MotoState.kill,200,1000,false);
         listAchievement[1].Add(temp);
-        temp=new AchievementObject(2,"Quadra Kill","Kill 500 motors",MotoState.kill,500,5000,false);
+        temp=new AchievementObject(KILL,"Quadra Kill","Kill 500 motors",MotoState.kill,500,5000,false);
         listAchievement[1].Add(temp);
-        temp=new AchievementObject(2,"Ghost Rider","Kill 700 motors",MotoState.kill,700,10000,false);
+        temp=new AchievementObject(KILL,"Ghost Rider","Kill 700 motors",MotoState.kill,700,10000,false);
         listAchievement[1].Add(temp);
-        temp=new AchievementObject(2,"Legendary","Kill 1,000 motors",MotoState.kill,1000,15000,false);
+        temp=new AchievementObject(KILL,"Legendary","Kill 1,000 motors",MotoState.kill,1000,15000,false);
         listAchievement[1].Add(temp);
 
-        temp=new AchievementObject(3,"Lucky","Collect 50 nitro",MotoState.nitro,50,100,false);
+        temp=new AchievementObject(NITRO,"Lucky","Collect 50 nitro",MotoState.nitro,50,100,false);
         listAchievement[2].Add(temp);
-        temp=new AchievementObject(3,"Nitro Collector","Collect 100 nitro",MotoState.nitro,100,300,false);
+        temp=new AchievementObject(NITRO,"Nitro Collector","Collect 100 nitro",MotoState.nitro,100,300,false);
         listAchievement[2].Add(temp);
-        temp=new AchievementObject(3,"More Nitro...","Collect 300 nitro",MotoState.nitro,300,500,false);
+        temp=new AchievementObject(NITRO,"More Nitro...","Collect 300 nitro",MotoState.nitro,300,500,false);
         listAchievement[2].Add(temp);
-        temp=new AchievementObject(3,"Seeker","Collect 500 nitro",MotoState.nitro,500,1000,false);
+        temp=new AchievementObject(NITRO,"Seeker","Collect 500 nitro",MotoState.nitro,500,1000,false);
         listAchievement[2].Add(temp);
-        temp=new AchievementObject(3,"Wanderer","Collect 1,000 nitro",MotoState.nitro,1000,1500,false);
+        temp=new AchievementObject(NITRO,"Wanderer","Collect 1,000 nitro",MotoState.nitro,1000,1500,false);
         listAchievement[2].Add(temp);
-        temp=new AchievementObject(3,"King of Road","Collect 2,000 nitro",MotoState.nitro,2000,5000,false);
+        temp=new AchievementObject(NITRO,"King of Road","Collect 2,000 nitro",MotoState.nitro,2000,5000,false);
         listAchievement[2].Add(temp);
 
-        temp=new AchievementObject(4,"First Coin","Collect 100 coins",MotoState.coin,100,500,false);
+        temp=new AchievementObject(COIN,"First Coin","Collect 100 coins",MotoState.coin,100,500,false);
         listAchievement[3].Add(temp);
-        temp=new AchievementObject(4,"Coin Collector","Collect 500 coins",MotoState.coin,500,1000,false);
+        temp=new AchievementObject(COIN,"Coin Collector","Collect 500 coins",MotoState.coin,500,1000,false);
         listAchievement[3].Add(temp);
-        temp=new AchievementObject(4,"Don't Stop","Collect 1,000 coins",MotoState.coin,1000,2000,false);
+        temp=new AchievementObject(COIN,"Don't Stop","Collect 1,000 coins",MotoState.coin,1000,2000,false);
         listAchievement[3].Add(temp);
-        temp=new AchievementObject(4,"The Rich","Collect 5,000 coins",MotoState.coin,5000,3000,false);
+        temp=new AchievementObject(COIN,"The Rich","Collect 5,000 coins",MotoState.coin,5000,3000,false);
         listAchievement[3].Add(temp);
-        temp=new AchievementObject(4,"Thousandaires","Collect 10,000 coins",MotoState.coin,10000,4000,false);
+        temp=new AchievementObject(COIN,"Thousandaires","Collect 10,000 coins",MotoState.coin,10000,4000,false);
         listAchievement[3].Add(temp);
-        temp=new AchievementObject(4,"Bounty Hunter","Collect 15,000 coins",MotoState.coin,15000,5000,false);
+        temp=new AchievementObject(COIN,"Bounty Hunter","Collect 15,000 coins",MotoState.coin,15000,5000,false);
         listAchievement[3].Add(temp);
 
-        temp=new AchievementObject(5,"First weapon","Buy one cold weapon",0,1,2000,false);
+        temp=new AchievementObject(COLDWEAPON,"First weapon","Buy one cold weapon",0,1,2000,false);
         listAchievement[4].Add(temp);
-        temp=new AchievementObject(6,"First gun","Buy one gun",0,1,2000,false);
+        temp=new AchievementObject(HOTWEAPON,"First gun","Buy one gun",0,1,2000,false);
         listAchievement[5].Add(temp);
-        temp=new AchievementObject(7,"First Moto","Buy one motor",0,1,2000,false);
+        temp=new AchievementObject(MOTOR,"First Moto","Buy one motor",0,1,2000,false);
         listAchievement[6].Add(temp);
     }
     /// <summary>
